@@ -19,12 +19,13 @@ namespace ZenvoLix
 
         /// <summary>
         /// 10054 is WSAECONNRESET; on Windows a UDP socket reports it after an ICMP
-        /// port-unreachable from an earlier send.
+        /// port-unreachable from an earlier send. Mono on Linux reports the same as 10061,
+        /// WSAECONNREFUSED.
         /// </summary>
         public static bool IsConnectionResetException(SocketException ex)
         {
             // https://msdn.microsoft.com/en-us/library/system.net.sockets.socketerror.aspx
-            return ex.ErrorCode == 10054;// == SocketError.ConnectionReset;
+            return ex.ErrorCode == 10054 || ex.ErrorCode == 10061;// == SocketError.ConnectionReset or ConnectionRefused;
         }
     }
 
@@ -145,6 +146,11 @@ namespace ZenvoLix
 
         public bool Scan { get; set; }
 
+        /// <summary>
+        /// Where the command goes when Scan is off; the broadcast address unless a caller sets one.
+        /// </summary>
+        public IPAddress SearchAddress { get; set; } = IPAddress.Broadcast;
+
         public void Find(byte[] rawCommand, Action<string,byte[]> responseHandler)
         {
             using (var udpClient = new UdpClient())
@@ -190,7 +196,7 @@ namespace ZenvoLix
         int SendToAll(UdpClient udpClient, byte[] rawCommand)
         {
             udpClient.EnableBroadcast = true;
-            var BroadcastIpEndpoint = new IPEndPoint(new IPAddress(new byte[] { 255, 255, 255, 255 }), ServerPort);
+            var BroadcastIpEndpoint = new IPEndPoint(SearchAddress, ServerPort);
 
             int count = 0;
             // Sends RetryCount + 1 times, sleeping ReadTimeoutMs after each round, so the default
