@@ -62,9 +62,10 @@ namespace MITEVEX.SatelliteTracker {
             if (new CultureInfo(lang).Equals(System.Threading.Thread.CurrentThread.CurrentUICulture)) {
                 return;
             }
-            // The choice is stored before Restart. Restart closes this form, and FmMain_FormClosed
-            // then saves settings.
+            // The choice is saved before Restart: under Mono, Restart closes this form without
+            // FmMain_FormClosed, which saves the settings otherwise.
             Settings.Default.ChosenCulture = lang;
+            Settings.Default.Save();
             Application.Restart();
             return;
         }

@@ -7,6 +7,15 @@ namespace MITEVEX.SatelliteTracker.Properties {
     internal sealed class Settings : ApplicationSettingsBase {
         public static Settings Default { get; } = (Settings)Synchronized(new Settings());
 
+        public override void Save() {
+            // Mono saves a setting still at its default as an empty value, which then loads as ""
+            // or falls back to the default. Assigned its own value, each is saved as it is.
+            foreach (SettingsProperty property in Properties) {
+                this[property.Name] = this[property.Name];
+            }
+            base.Save();
+        }
+
         [UserScopedSetting, DefaultSettingValue("1500")]
         public int CommTimeoutMs { get => (int)this[nameof(CommTimeoutMs)]; set => this[nameof(CommTimeoutMs)] = value; }
 
