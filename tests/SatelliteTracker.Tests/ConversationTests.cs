@@ -65,6 +65,9 @@ namespace SatelliteTracker.Tests
             Assert.Single(Peer(1, out _, "0,Other", "0,Get,7").Converse(new Command("Get"), new ConverseParams(), typeof(int)));
             var ex = Assert.Throws<ConversationException>(() => Peer(0, out _, "0,Other").Converse(new Command("Get"), new ConverseParams()));
             Assert.Equal("Unexpected response to Get", ex.Message);
+            var noCode = Peer(1, out var comm, "?", "?");
+            Assert.Equal(ex.Message, Assert.Throws<ConversationException>(() => noCode.Converse(new Command("Get"), new ConverseParams())).Message);
+            Assert.Equal(2, comm.Sent.Count);
         }
 
         [Fact]

@@ -1,4 +1,5 @@
 using System;
+using System.Net.Sockets;
 using System.Windows.Forms;
 using MITEVEX.SatelliteTracker;
 using MITEVEX.SatelliteTracker.Properties;
@@ -71,6 +72,9 @@ namespace SatelliteTracker.Tests
         {
             var mount = new SwMount { CommTimeoutMs = 600, CommRetries = 1 };
             Assert.Throws<ZenvoLix.SSMConversation.TimeoutException>(() => mount.Connect("127.0.0.1"));
+            Assert.False(mount.Connected);
+            Settings.Default.SearchAddress = "nohost.invalid";
+            Assert.Throws<SocketException>(() => mount.SearchConnect());
             Assert.False(mount.Connected);
         }
 

@@ -102,7 +102,7 @@ namespace MITEVEX.SatelliteTracker
             string found = null;
             var finder = new UDPDeviceFinder {
                 ServerPort = Port,
-                SearchAddress = IPAddress.Parse(Settings.Default.SearchAddress),
+                SearchAddress = Dns.GetHostAddresses(Settings.Default.SearchAddress)[0],
             };
             finder.Find(Conversation.Encode(AppCheckCommand), (address, reply) => { found = found ?? address; });
             if (found != null)

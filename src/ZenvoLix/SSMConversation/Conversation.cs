@@ -58,7 +58,7 @@ namespace ZenvoLix.SSMConversation
             var result = this.Exchange(command, converseParams, argTypes);
             if (result.IsTimeout)
                 throw new TimeoutException();
-            if (result.Code != ResponseCode.Ok)
+            if (result.Code.HasValue && result.Code != ResponseCode.Ok)
                 throw new ErrorResponseException(result.Code.Value);
             if (!result.Successful)
                 throw new ConversationException("Unexpected response to " + command.Cmd);
