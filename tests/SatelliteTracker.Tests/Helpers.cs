@@ -56,7 +56,7 @@ namespace SatelliteTracker.Tests
             return fm;
         }
 
-        /// <summary>Loads the file into the window the way BtnOpenFile_Click does after the dialog.</summary>
+        /// <summary>Loads the file into the window the way BtnOpenFile_Click does after the dialog, with Override unticked.</summary>
         public static SatFile LoadFile(FmMain fm, string path)
         {
             var satFile = SatFileLoader.Load(path);

@@ -77,6 +77,9 @@ namespace SatelliteTracker.Tests
                 Assert.Equal(2000, satFile.IntervalMillisec);
                 Assert.Equal("2 Jan 2030 3:04:09.000", Field<Label>(fm, "LbEndTime").Text);
                 Assert.False(Field<Label>(fm, "LbIntervalMs").Visible);
+                Field<OpenFileDialog>(fm, "OpenFileDialog").FileName = WriteSatFile(Pass2030, 4, 500);
+                WithDialog<Form>(() => Click(fm, "BtnOpenFile"), dialog => dialog.AcceptButton.PerformClick());
+                Assert.Equal("2 Jan 2030 3:04:11.000", Field<Label>(fm, "LbEndTime").Text);
             }
         }
 

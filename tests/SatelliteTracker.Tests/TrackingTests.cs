@@ -192,6 +192,11 @@ namespace SatelliteTracker.Tests
                 Assert.False(start.Enabled);
                 Field<CheckBox>(fm, "CbUseTestStartEndTime").Checked = true;
                 Assert.True(start.Enabled);
+                start.PerformClick();
+                Call(fm, "RefreshClockUI");
+                Assert.False(Field<NumericUpDown>(fm, "NudTestStartTime_NowDelaySec").Enabled);
+                start.PerformClick();
+                WaitFor(() => Field<NumericUpDown>(fm, "NudTestStartTime_NowDelaySec").Enabled);
                 Field<CheckBox>(fm, "CbUseTestStartEndTime").Checked = false;
             }
         }

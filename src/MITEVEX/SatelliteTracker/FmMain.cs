@@ -149,7 +149,7 @@ namespace MITEVEX.SatelliteTracker {
                 LbStartTimeMessage.Text = "";
                 canStart = false;
             }
-            NudTestStartTime_NowDelaySec.Enabled = CbUseTestStartEndTime.Checked;
+            NudTestStartTime_NowDelaySec.Enabled = CbUseTestStartEndTime.Checked && !IsRunningTask;
             // Stays enabled while a run is active so that it can cancel the run.
             BtnStartStop.Enabled = IsRunningTask || ((DriveMount || DriveCamera) && canStart);
         }
@@ -279,6 +279,7 @@ namespace MITEVEX.SatelliteTracker {
                 satFile = null;
                 try {
                     satFile = SatFileLoader.Load(OpenFileDialog.FileName);
+                    satFile.IntervalMillisecOverride = CbOverrideInterval.Checked ? (int)NudOverrideIntervalMs.Value : (int?)null;
                 }
                 catch (System.IO.IOException ex) {
                     MessageBox.Show(ex.Message);
