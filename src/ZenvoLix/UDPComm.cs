@@ -45,6 +45,7 @@ namespace ZenvoLix
             // UdpClient is connected to host and port, so Send needs no endpoint and Receive only
             // accepts packets from that peer.
             this.UC = new UdpClient(host, serverPort);
+            this.ReadTimeoutMs = _ReadTimeoutMs;
         }
 
         public void Dispose()
@@ -69,10 +70,7 @@ namespace ZenvoLix
                 }
                 else
                 {
-                    // The socket timeout is 500 ms shorter than the requested value, but never
-                    // below 1, because 0 would mean wait forever; e.g. 200 gives 1 ms, 1500 gives
-                    // 1000 ms.
-                    UC.Client.ReceiveTimeout = Math.Max(1, value - 500);
+                    UC.Client.ReceiveTimeout = value;
                 }
             }
         }

@@ -1,5 +1,8 @@
 using System;
+using System.Net;
 using System.Net.Sockets;
+using System.Threading;
+using System.Threading.Tasks;
 using System.Windows.Forms;
 using MITEVEX.SatelliteTracker;
 using MITEVEX.SatelliteTracker.Properties;
@@ -76,6 +79,28 @@ namespace SatelliteTracker.Tests
             Settings.Default.SearchAddress = "nohost.invalid";
             Assert.Throws<SocketException>(() => mount.SearchConnect());
             Assert.False(mount.Connected);
+        }
+
+        [Fact]
+        public void ReadWaitsForTheTimeoutAndNoLonger()
+        {
+            using (var peer = new UdpClient(new IPEndPoint(IPAddress.Loopback, 0)))
+            using (var comm = new UDPComm("127.0.0.1", ((IPEndPoint)peer.Client.LocalEndPoint).Port))
+            {
+                var silent = Task.Run(() => comm.Read());
+                Assert.True(silent.Wait(2000));
+                Assert.Null(silent.Result);
+                comm.ReadTimeoutMs = 200;
+                var slowReply = Task.Run(() => {
+                    IPEndPoint from = null;
+                    peer.Receive(ref from);
+                    Thread.Sleep(100);
+                    peer.Send(new byte[] { 2 }, 1, from);
+                });
+                comm.Write(new byte[] { 1 });
+                Assert.Equal(new byte[] { 2 }, comm.Read());
+                slowReply.Wait();
+            }
         }
 
         [Fact]

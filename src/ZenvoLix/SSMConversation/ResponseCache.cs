@@ -13,7 +13,7 @@ namespace ZenvoLix.SSMConversation
 		public bool IsExpired
 			{
 			// A lifetime of zero or less means the entry never expires.
-			get { return this.LifeTimeMs > 0 && Environment.TickCount > this.CreateTimeTick + this.LifeTimeMs; }
+			get { return this.LifeTimeMs > 0 && unchecked(Environment.TickCount - this.CreateTimeTick) > this.LifeTimeMs; }
 			}
 
 		public CachedResponse(Command fullCommand, ConverseResult convRes, int lifeTimeMs)
