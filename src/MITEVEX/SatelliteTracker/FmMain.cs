@@ -332,7 +332,7 @@ namespace MITEVEX.SatelliteTracker {
                 ReadMountClock();
             }
             catch (ZenvoLix.SSMConversation.ConversationException ) {
-                LbMountClock.Text = Messages.FailedToSetMountClock;
+                MessageBox.Show(Messages.FailedToSetMountClock);
             }
             RefreshUI();
         }
