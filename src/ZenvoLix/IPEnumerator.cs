@@ -51,25 +51,25 @@ namespace ZenvoLix
                         continue;
 
                     // Pre-calc max.
-                    int nheadbits;
+                    int nHostBits;
                     // Counts the zero bits at the low end of the mask, which is the host part; a
                     // /24 mask gives 8.
-                    for (nheadbits = 0; nheadbits <= 31; nheadbits++)
+                    for (nHostBits = 0; nHostBits <= 31; nHostBits++)
                     {
-                        if ((0x1 << nheadbits & ip4Mask) != 0)
+                        if ((0x1 << nHostBits & ip4Mask) != 0)
                             break;
                     }
                     // Capped at 255 so a wide subnet scans at most one 256-address block; a /24
                     // gives 2^8-1 = 255, a /30 gives 3.
-                    int ip4SuffixMax = Math.Min(255, (0x1 << nheadbits) - 1);
+                    int ip4SuffixMax = Math.Min(255, (0x1 << nHostBits) - 1);
 
                     var ip4Suffix = 1;
                     // Strict less-than leaves out the top suffix, so for a /24 only .1 to .254 are
                     // returned and the broadcast address is skipped.
                     while (ip4Suffix < ip4SuffixMax)
                     {
-                        int ip4_12 = ip4Prefix | ip4Suffix;
-                        yield return Int2IP(ip4_12);
+                        int ip4HostAddr = ip4Prefix | ip4Suffix;
+                        yield return Int2IP(ip4HostAddr);
 
                         ip4Suffix++;
                     }

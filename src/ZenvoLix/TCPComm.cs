@@ -158,9 +158,8 @@ namespace ZenvoLix
         public void PrepareForConversation()
         {
             var ns = TC.GetStream();
-            var cc = TC.Client;
             // flush
-            while (cc.Available > 0)
+            while (TC.Client.Available > 0)
                 ns.ReadByte();
         }
     }

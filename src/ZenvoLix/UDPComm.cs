@@ -64,14 +64,7 @@ namespace ZenvoLix
             set
             {
                 _ReadTimeoutMs = value;
-                if (value == 0)
-                {
-                    UC.Client.ReceiveTimeout = 0;
-                }
-                else
-                {
-                    UC.Client.ReceiveTimeout = value;
-                }
+                UC.Client.ReceiveTimeout = value;
             }
         }
 
@@ -165,9 +158,9 @@ namespace ZenvoLix
                     return; // gave up
 
                 // At most 100 replies are handed on per call.
-                Int32 numberOfResonsesToWaitFor = 100;
+                Int32 numberOfResponsesToWaitFor = 100;
                 for (Int32 ctr = 1;
-                     ctr <= numberOfResonsesToWaitFor;
+                     ctr <= numberOfResponsesToWaitFor;
                      ++ctr)
                 {
                     try

@@ -57,7 +57,7 @@ namespace ZenvoLix.SSMConversation
             int clippedRespBin = Math.Min(_RespTimeBins - 1, respBin);
             _RespTimeCounts[clippedRespBin]++;
 
-            var clippedRetryBin = Math.Min((int)_RetryMax, (Int32)retryCount);
+            var clippedRetryBin = Math.Min(_RetryMax, (Int32)retryCount);
             // A communication error always counts as "Failed", whatever the retry count.
             int finalRetryBin = communicationError ? (_RetryMax + 1) : (clippedRetryBin);
             _RetryCounts[finalRetryBin]++;
