@@ -119,14 +119,14 @@ namespace MITEVEX.SatelliteTracker
                 var tmInfo = trackParam.TrackingTimeInfo;
 
                 // Order of operations:
-                // B2d. Send data to the mount.
-                // C. Wait for countdown to start.
-                // Thread A (asynchronous operations):
-                // D. Operate the camera at tracking start.
+                // Send data to the mount.
+                // Wait for countdown to start.
+                // Camera thread (asynchronous operations):
+                // Operate the camera at tracking start.
                 // Main thread:
-                // E. Countdown till end of tracking.
+                // Countdown till end of tracking.
 
-                // B2d. Send tracking data to the mount.
+                // Send tracking data to the mount.
                 if (trackParam.Mount != null)
                 {
                     // Checked before any mount command, so a cancellation that arrives early
@@ -148,14 +148,13 @@ namespace MITEVEX.SatelliteTracker
                     SendBulkData_Blocking(trackParam, cancellationToken, progress);  // Will cause exceptions: OperationCanceledException, TrackingTaskException
                 }
 
-                // C. Wait for countdown to start.
-				TimeSpan span = tmInfo.StartTime.Subtract(DateTime.UtcNow);
-				CountDown_Blocking(Properties.Messages.WaitUntilTrackingTimeStarts, tmInfo.StartTime, span, cancellationToken, progress);  // Returns if start time passed.
+                // Wait for countdown to start.
+				CountDown_Blocking(Properties.Messages.WaitUntilTrackingTimeStarts, tmInfo.StartTime, tmInfo.StartTime.Subtract(DateTime.UtcNow), cancellationToken, progress);  // Returns if start time passed.
 
-                // Thread A (Asynchronous operations)
+                // Camera thread (Asynchronous operations)
 
                 // Cancellation source for WaitAsync
-                var waitTokenSource = new CancellationTokenSource();  // Cancel() will be called in sychronous: finally { } clause.
+                var waitTokenSource = new CancellationTokenSource();  // Cancel() will be called in synchronous: finally { } clause.
                 Task cameraTask = null;  // Assign value in synchronous: try { } clause.
                 if (trackParam.Camera != null)
                 {
@@ -166,20 +165,19 @@ namespace MITEVEX.SatelliteTracker
                     // not allowed in Windows folder names.
                     System.IO.Directory.CreateDirectory(logFileFolder);
 
-                    // D. Operate the camera.
+                    // Operate the camera.
                     cameraTask = CameraSubTask.OperateCameraAsync(trackParam, logFileFolder, waitTokenSource.Token,
-                        new Progress<string>((camerStatus) => { progress.Report(new TrackingProgress { CameraStatus = camerStatus }); }));
+                        new Progress<string>((cameraStatus) => { progress.Report(new TrackingProgress { CameraStatus = cameraStatus }); }));
                 }
 
                 // Main thread
 
                 try
                 {
-                    // E. Countdown till end of tracking.
-					TimeSpan span2 = tmInfo.LastPointTime - tmInfo.FirstPointTime;
+                    // Countdown till end of tracking.
                     // The percent is computed from the file's duration, so on a pass joined late
                     // the bar starts above zero.
-                    CountDown_Blocking(Properties.Messages.Tracking, tmInfo.EndTime, span2, cancellationToken, progress);  // May cause OperationCanceledException
+                    CountDown_Blocking(Properties.Messages.Tracking, tmInfo.EndTime, tmInfo.LastPointTime - tmInfo.FirstPointTime, cancellationToken, progress);  // May cause OperationCanceledException
                 }
                 finally  // To cancel camera task if cancelled or failed.
                 {
@@ -211,14 +209,12 @@ namespace MITEVEX.SatelliteTracker
         internal static void SendBulkData_Blocking(TrackParameters trackParam, CancellationToken cancellationToken, IProgress<TrackingProgress> progress)
         {
             // Send data.
-            string sendingData = Properties.Messages.SendingDataToSynScanApp;
-            progress.Report(new GeneralProgress(sendingData, 0.0));
+            progress.Report(new GeneralProgress(Properties.Messages.SendingDataToSynScanApp, 0.0));
             try
             {
-                var mount = trackParam.Mount;
                 // Every mount call is locked on the mount object, so these calls never interleave
                 // with each other.
-                lock (mount)
+                lock (trackParam.Mount)
                 {
                     trackParam.Mount.TrackTrailPoints(trackParam.SatFile, trackParam.TrackingTimeInfo.FirstSendPointTime);  // May cause ConversationException.
                 }
@@ -239,8 +235,7 @@ namespace MITEVEX.SatelliteTracker
                     cancellationToken.ThrowIfCancellationRequested();
                    
                     TrackTrailPointsStatus status;
-                    var mount = trackParam.Mount;
-                    lock(mount) {
+                    lock(trackParam.Mount) {
                         status = trackParam.Mount.TrackTrailPointsStatus;
                     }
                     if (status == TrackTrailPointsStatus.statusIdleLastCancelled)
@@ -264,8 +259,7 @@ namespace MITEVEX.SatelliteTracker
             {
                 // Note: The mount will be stuck in ready to receive trackpoints mode, if app fails to call StopTrackingTrailPoints().
                 // SynScanApp does not receive any commands while engaged with mount receiving trackpoints.
-                var mount = trackParam.Mount;
-                lock(mount) {
+                lock(trackParam.Mount) {
                     // Without this stop call the mount stays waiting for trackpoints and the app
                     // accepts no further commands.
                     trackParam.Mount.StopTrackingTrailPoints();
