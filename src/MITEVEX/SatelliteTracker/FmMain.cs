@@ -29,19 +29,19 @@ namespace MITEVEX.SatelliteTracker {
             LbLogFilePath.Text = "";
 
             this.mount = new SwMount() {
-                CommTimeoutMs = (int)Properties.Settings.Default.CommTimeoutMs,
+                CommTimeoutMs = Properties.Settings.Default.CommTimeoutMs,
                 CommRetries = (uint)Properties.Settings.Default.CommRetries
             };
             // Any settings change re-applies the communication limits, so edits take effect
             // without reconnecting.
             Settings.Default.PropertyChanged += (s, e) => {
-                this.mount.CommTimeoutMs = (int)Properties.Settings.Default.CommTimeoutMs;
+                this.mount.CommTimeoutMs = Properties.Settings.Default.CommTimeoutMs;
                 this.mount.CommRetries = (uint)Properties.Settings.Default.CommRetries;
             };
 
             // Restores the size saved in FmMain_FormClosed.
-            this.Width = (int)Settings.Default.Form_Width;
-            this.Height = (int)Settings.Default.Form_Height;
+            this.Width = Settings.Default.Form_Width;
+            this.Height = Settings.Default.Form_Height;
 
             var version = Assembly.GetExecutingAssembly().GetName().Version;
             // The revision part of the version is left out of the title.
@@ -450,13 +450,13 @@ namespace MITEVEX.SatelliteTracker {
         // Fine-tunings
         private void BtnD_Click(object sender, EventArgs e) {
             // The sum is in degrees. For example, 1, 30 and 36 give 1 + 0.5 + 0.01 = 1.51.
-            var absSec = NudOffsetDiffD.Value + NudOffsetDiffM.Value / 60 + NudOffsetDiffS.Value / 3600;
+            var absDeg = NudOffsetDiffD.Value + NudOffsetDiffM.Value / 60 + NudOffsetDiffS.Value / 3600;
             var offsetDiffDeg = new double[2];
             // BtnD1p and BtnD1n move the first axis and BtnD2p and BtnD2n move the second. A "p"
             // button adds the step and an "n" button subtracts it.
             var axisIndex = (sender == BtnD1p || sender == BtnD1n) ? 0 : 1;
             var offsetDiffSign = (sender == BtnD1p || sender == BtnD2p) ? 1 : -1;
-            offsetDiffDeg[axisIndex] = offsetDiffSign * (double)absSec;
+            offsetDiffDeg[axisIndex] = offsetDiffSign * (double)absDeg;
             // Created on the UI thread, so Report runs this lambda on that thread even when called
             // from the worker. A null result from a failed exchange shows "---".
             IProgress<Tuple<double, double>> progress = new Progress<Tuple<double, double>>(offsetAbsDeg => {
@@ -486,13 +486,13 @@ namespace MITEVEX.SatelliteTracker {
         private static string DegreesToDMS(double Degrees, string DegDelim = "d", string MinDelim = "m", string SecDelim = "s") {
             // This is half a second in degrees. Adding it before truncating rounds to the nearest
             // whole second.
-            double epsilon180_60 = 1.0 / 3600 / 2;
+            double halfSecondDeg = 1.0 / 3600 / 2;
             // Make a number that is always positive and that is in the middle.
             // 10 -> 10:00:00
             // -10 -> -10:00:00
             // 10.00001 -> 10:00:00
             // 9.99999 -> 10:00:00
-            double mid = Math.Abs(Degrees) + epsilon180_60;
+            double mid = Math.Abs(Degrees) + halfSecondDeg;
             int d = (int)(Math.Truncate(mid));
             double _min = (mid - d) * 60;
             int m = (int)(Math.Truncate(_min));

@@ -11,7 +11,7 @@ namespace MITEVEX.SatelliteTracker
 	{
 		static CultureInfo enUS = new CultureInfo("en-US");
 
-		static string[] DateTimeParseExtractFormatStrings = new string[] {
+		static string[] DateTimeParseExactFormatStrings = new string[] {
 			"d MMM yyyy H:mm:ss.fff",
 			"yyyy-MM-dd H:mm:ss.fff",
 			"yyyy/MM/dd H:mm:ss.fff"
@@ -95,22 +95,20 @@ namespace MITEVEX.SatelliteTracker
 					throw new FormatException("Expected total time to be positive");
 				}
 
-				SatFile loaded = new SatFile
+				return new SatFile
 				{
 					FilePath = filePath,
 					UtcFirst = utcFirst,
 					IntervalMillisecOriginal = (int)interval.TotalMilliseconds,
                     RDDegPoints = points,
 				};
-				return loaded;
 			}
 		}
 
 		static DateTime ParseDateTime(string dateString)
 		{
-			DateTime utc = DateTime.ParseExact(dateString, DateTimeParseExtractFormatStrings,
+			return DateTime.ParseExact(dateString, DateTimeParseExactFormatStrings,
 				enUS, DateTimeStyles.AdjustToUniversal | DateTimeStyles.AssumeUniversal);
-			return utc;
 		}
 	}
 }
